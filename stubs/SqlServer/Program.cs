@@ -137,14 +137,13 @@ namespace SqlServer
                 {
                     r.ReadByte();
                     byte[] bytes = r.ReadBytes(r.ReadByte());
-                    value = bytes.Length == 0 ? null : bytes.Length == 4 ? BitConverter.ToInt32(bytes) : BitConverter.ToInt64(bytes);
+                    value = bytes.Length == 0 ? null : BitConverter.ToInt32(bytes);
                 }
-                else if (type == 0xE7 || type == 0xA7)
+                else if (type == 0xE7)
                 {
                     r.ReadBytes(2 + 5);
                     int length = r.ReadUInt16();
-                    Encoding encoding = type == 0xE7 ? Ucs2 : CodePagesEncodingProvider.Instance.GetEncoding(936);
-                    value = length == 0xFFFF ? null : encoding.GetString(r.ReadBytes(length));
+                    value = length == 0xFFFF ? null : Ucs2.GetString(r.ReadBytes(length));
                 }
                 else throw new NotSupportedException("parameter type 0x" + type.ToString("X2"));
                 parameters.Add(new KeyValuePair<string, object>(name, value));
