@@ -46,14 +46,12 @@ GO
 CREATE PROCEDURE T_BORROW_Insert @CardID nvarchar(20), @ManID nvarchar(20), @BorrowDate nvarchar(20)
 AS
 BEGIN
-    SET NOCOUNT ON;
     INSERT INTO T_Borrow(CardID, ManID, BorrowDate) VALUES(@CardID, @ManID, @BorrowDate)
 END
 GO
 CREATE PROCEDURE T_BORROW_Update @CardID nvarchar(20), @ManID nvarchar(20), @ReturnDate nvarchar(20)
 AS
 BEGIN
-    SET NOCOUNT ON;
     UPDATE T_Borrow SET ReturnDate = @ReturnDate WHERE CardID = @CardID AND ManID = @ManID AND ReturnDate IS NULL
 END
 GO

@@ -55,9 +55,9 @@ namespace BLL
       borrow.Borrow = _Borrow;
       int count = borrow.Insert();
       if (count > 0)
-        return 0;
-      else
         return 3;//借书成功
+      else
+        return 0;
     }
 
     //没归还 -1该读者不存在
@@ -96,8 +96,8 @@ namespace BLL
           borrow.Borrow = _Borrow;
           int count = borrow.Update();
           if (count > 0)
-            return 0;
-          return 3;//还书成功
+            return 3;//还书成功
+          return 0;
         }
       }
       return 2;//所在键值不存在
