@@ -152,7 +152,7 @@ namespace SqlServer
             {
                 // sp_executesql: @stmt, @params, then the named parameters
                 foreach (TSql.Result result in procedure == null
-                    ? db.Run(new[] { (string)parameters[0].Value }, false, parameters.GetRange(2, parameters.Count - 2))
+                    ? db.Run(new[] { (string)parameters[0].Value }, parameters.GetRange(2, parameters.Count - 2))
                     : db.Call(procedure, parameters))
                 {
                     if (result.Columns == null)

@@ -1,6 +1,6 @@
 // Part of the SQL Server stand-in: keeps the procedures of the script and runs T-SQL on SQLite.
 // It takes CREATE TABLE (int identity(1,1) primary key), CREATE VIEW, CREATE PROCEDURE
-// name @p type, ... AS [BEGIN] [SET NOCOUNT ON] statements [END], and in a statement
+// name @p type, ... AS statement, and in a statement
 // '...'+@p+'...' as concatenation; SQLite itself reads [column] as a name.
 using System;
 using System.Collections.Generic;
@@ -17,17 +17,11 @@ namespace SqlServer
             public List<string> Columns;
             public bool[] IsInt;
             public List<object[]> Rows = new List<object[]>();
-            public int Count;                 // rows changed; -1 under SET NOCOUNT ON
-        }
-
-        class Procedure
-        {
-            public string[] Statements;
-            public bool NoCount;
+            public int Count;                 // rows changed
         }
 
         readonly SqliteConnection db = new SqliteConnection("Data Source=:memory:");
-        readonly Dictionary<string, Procedure> procedures = new Dictionary<string, Procedure>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, string[]> procedures = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 
         public TSql(string script)
         {
@@ -37,27 +31,22 @@ namespace SqlServer
                 Match create = Regex.Match(batch, @"^\s*CREATE\s+PROC(?:EDURE)?\s+(\w+)(.*?)\bAS\b(.*)$", RegexOptions.Singleline | RegexOptions.IgnoreCase);
                 if (!create.Success)
                 {
-                    if (batch.Trim().Length > 0) Run(new[] { batch }, false, new List<KeyValuePair<string, object>>());
+                    if (batch.Trim().Length > 0) Run(new[] { batch }, new List<KeyValuePair<string, object>>());
                     continue;
                 }
-                string body = Regex.Replace(create.Groups[3].Value.Trim(), @"^BEGIN\b(.*)\bEND$", "$1", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-                Procedure procedure = new Procedure();
-                procedure.NoCount = Regex.IsMatch(body, @"SET\s+NOCOUNT\s+ON", RegexOptions.IgnoreCase);
-                body = Regex.Replace(body, @"SET\s+NOCOUNT\s+ON", "", RegexOptions.IgnoreCase);
-                procedure.Statements = body.Split(';').Where(s => s.Trim().Length > 0).ToArray();
-                procedures[create.Groups[1].Value] = procedure;
+                procedures[create.Groups[1].Value] = create.Groups[3].Value.Split(';').Where(s => s.Trim().Length > 0).ToArray();
             }
         }
 
         public List<Result> Call(string name, List<KeyValuePair<string, object>> parameters)
         {
-            Procedure procedure;
-            if (!procedures.TryGetValue(name, out procedure))
+            string[] statements;
+            if (!procedures.TryGetValue(name, out statements))
                 throw new KeyNotFoundException("Could not find stored procedure '" + name + "'.");
-            return Run(procedure.Statements, procedure.NoCount, parameters);
+            return Run(statements, parameters);
         }
 
-        public List<Result> Run(string[] statements, bool noCount, List<KeyValuePair<string, object>> parameters)
+        public List<Result> Run(string[] statements, List<KeyValuePair<string, object>> parameters)
         {
             List<Result> results = new List<Result>();
             lock (db)
@@ -80,7 +69,7 @@ namespace SqlServer
                                 result.Rows.Add(Enumerable.Range(0, reader.FieldCount).Select(i => reader.IsDBNull(i) ? null : reader.GetValue(i)).ToArray());
                         }
                         while (reader.NextResult()) { }
-                        result.Count = noCount ? -1 : reader.RecordsAffected;
+                        result.Count = reader.RecordsAffected;
                         results.Add(result);
                     }
                 }

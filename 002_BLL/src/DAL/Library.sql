@@ -43,17 +43,9 @@ AS UPDATE T_Reader SET ReaderName = @ReaderName, Tel = @Tel WHERE ReaderID = @Re
 GO
 CREATE PROCEDURE T_Reader_Delete @ReaderID int AS DELETE FROM T_Reader WHERE ReaderID = @ReaderID
 GO
-CREATE PROCEDURE T_BORROW_Insert @CardID nvarchar(20), @ManID nvarchar(20), @BorrowDate nvarchar(20)
-AS
-BEGIN
-    INSERT INTO T_Borrow(CardID, ManID, BorrowDate) VALUES(@CardID, @ManID, @BorrowDate)
-END
+CREATE PROCEDURE T_BORROW_Insert @CardID nvarchar(20), @ManID nvarchar(20), @BorrowDate nvarchar(20) AS INSERT INTO T_Borrow(CardID, ManID, BorrowDate) VALUES(@CardID, @ManID, @BorrowDate)
 GO
-CREATE PROCEDURE T_BORROW_Update @CardID nvarchar(20), @ManID nvarchar(20), @ReturnDate nvarchar(20)
-AS
-BEGIN
-    UPDATE T_Borrow SET ReturnDate = @ReturnDate WHERE CardID = @CardID AND ManID = @ManID AND ReturnDate IS NULL
-END
+CREATE PROCEDURE T_BORROW_Update @CardID nvarchar(20), @ManID nvarchar(20), @ReturnDate nvarchar(20) AS UPDATE T_Borrow SET ReturnDate = @ReturnDate WHERE CardID = @CardID AND ManID = @ManID AND ReturnDate IS NULL
 GO
 CREATE PROCEDURE T_User_Select @UserName nvarchar(20) AS SELECT * FROM T_User WHERE UserName = @UserName
 GO
