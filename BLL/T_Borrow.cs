@@ -43,7 +43,7 @@ namespace BLL
 
       //查询看是否有相同的可用书
       V_BORROW query = new V_BORROW();
-      dtR = query.SelectBookRutrun(_Borrow.ManID);
+      dtR = query.SelectBookReturn(_Borrow.ManID);
       for (int i = 0; i < dtR.Rows.Count; i++)
       {
         if (dtR.Rows[i].ItemArray[0].ToString()=="")
@@ -88,7 +88,7 @@ namespace BLL
 
       //查询看是否有相同的可用书
       V_BORROW query = new V_BORROW();
-      dtR = query.SelectBookRutrun(_Borrow.ManID, _Borrow.CardID);
+      dtR = query.SelectBookReturn(_Borrow.ManID, _Borrow.CardID);
       for (int i = 0; i < dtR.Rows.Count; i++)
       {
         if (dtR.Rows[i].ItemArray[0].ToString() == "")

@@ -7,7 +7,7 @@ namespace DAL
 {
     public class V_BORROW
     {
-        public DataTable SelectBookRutrun(string manid)
+        public DataTable SelectBookReturn(string manid)
         {
             SqlParameter[] Paras = 
                 { 
@@ -16,7 +16,7 @@ namespace DAL
             DataTable dta = SqlHelper.Select(Paras, "V_Borrow_SelectReturnDate");
             return dta;
         }
-        public DataTable SelectBookRutrun(string manid, string cardid)
+        public DataTable SelectBookReturn(string manid, string cardid)
         {
             SqlParameter[] Paras = 
                 { 
