@@ -86,8 +86,8 @@ namespace BLL
     //返回某种书籍的详细情况
     public DataTable ReturnBookDetail(string id)
     {
-      V_BORROW vBOOK = new V_BORROW();
-        return vBOOK.BookBorrow(id);
+      V_BORROW vBORROW = new V_BORROW();
+        return vBORROW.BookBorrow(id);
     }
 
     }
