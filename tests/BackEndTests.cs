@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Every job of shared/jobs.md, through BLL as a caller uses it, against the SQL Server
+    // Every job of the back end, through BLL as a caller uses it, against the SQL Server
     // stand-in started here on the schema script (port 14331, as in App.config).
     public class BackEndTests
     {
